@@ -1,0 +1,7 @@
+/// <summary>
+/// Pause on back is only offered in InGame.
+/// </summary>
+public enum SystemStat {
+    Title,
+    InGame
+}
