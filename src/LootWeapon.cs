@@ -85,6 +85,7 @@ public class LootWeapon : MonoBehaviour
         SoundManager.instance.PlayClick();
         Debug.Log("구매버튼 클릭");
 
+        DataManager.instance.cData.coin -= 100;
         UiManager.instance.updateCoinText();
 
         // The weapon is bought, selected and saved before the animation starts, so closing early
@@ -167,7 +168,7 @@ public class LootWeapon : MonoBehaviour
         // Indexes 0 and 1 and the last entry are never offered as loot.
         for (int i = 2; i < GameManager.instance.glad.WeaponList.Length-1; i++)
         {
-            if (!DataManager.instance.IsWeapon(GameManager.instance.glad.WeaponList[i].name))
+            if (!DataManager.instance.IsPurchaseWeapon(GameManager.instance.glad.WeaponList[i].name))
             {
                 falseItem.Add(GameManager.instance.glad.WeaponList[i].name);
             }//if end

@@ -19,6 +19,9 @@ public class RTDebug : MonoBehaviour
     public static RTDebug instance = null;
     #endregion
 
+    // The game server's address, used by webTimeTest, jsonTest and NtpTime.
+    public static string serverAddress = "203.0.113.10";
+
     [Tooltip("백그라운드에서도 돌아갈지 여부")]
     public bool runInBackground;
     [Tooltip("텍스쳐 메모리 사용량 화면 로그로 보기")]
@@ -160,7 +163,7 @@ public class RTDebug : MonoBehaviour
 
     void webTimeTest()
     {
-        WWW www = new WWW("http://203.0.113.10/t.php");
+        WWW www = new WWW("http://" + serverAddress + "/t.php");
         Debug.Log("[waitforComm] post message requested.");
         StartCoroutine(waitforRequestTime(www));
     }
@@ -185,7 +188,7 @@ public class RTDebug : MonoBehaviour
         headers.Add("Content-Type", "application/json");
         // ASCII turns any non-ASCII character of the version into '?'.
         byte[] pData = System.Text.Encoding.ASCII.GetBytes(jsonString.ToCharArray());
-        WWW api = new WWW("http://203.0.113.10/test.php", pData, headers);
+        WWW api = new WWW("http://" + serverAddress + "/test.php", pData, headers);
         Debug.Log("[waitforComm] post message requested.");
         StartCoroutine(waitforRequest(api));
     }
@@ -210,7 +213,7 @@ public class RTDebug : MonoBehaviour
             ntpData[0] = 0x1B; //LeapIndicator = 0 (no warning), VersionNum = 3 (IPv4 only), Mode = 3 (Client Mode)
 
             // Only the first resolved address is used; an empty list throws into the catch below.
-            var addresses = Dns.GetHostEntry("203.0.113.10").AddressList;
+            var addresses = Dns.GetHostEntry(serverAddress).AddressList;
             var ipEndPoint = new IPEndPoint(addresses[0], 123);
             //AddressFamily.InterNetwork = IPv4 for UDP
             //SocketType.Dgram and ProtocolType.Udp for a UDP connection to work

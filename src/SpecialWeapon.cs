@@ -134,6 +134,18 @@ public class SpecialWeapon : MonoBehaviour
                 ptrArray.Add(go.GetComponent<ParticleSystem>());
             }
         }
+        else if (givenWeapon.Equals("Jalapeno"))
+        {
+            for (int i = 0; i < 10; i++)
+            {
+                var efx = jalapenoParticle;
+
+                var go = Instantiate(efx);
+                go.transform.SetParent(SpecialWeaponEffectHolder);
+
+                ptrArray.Add(go.GetComponent<ParticleSystem>());
+            }
+        }
         else if (givenWeapon.Equals("Watermelon"))
         {
             for (int i = 0; i < 10; i++)

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// A panel that UiManager shows and hides.
+public class FuryInfor : MonoBehaviour
+{
+}
