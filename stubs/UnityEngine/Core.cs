@@ -97,7 +97,7 @@ namespace UnityEngine
         static Dictionary<string, object> values = new Dictionary<string, object>();
         static string loadedFrom;
 
-        static string FilePath { get { return Path.Combine(Application.persistentDataPath, "playerprefs.txt"); } }
+        public static string FilePath { get { return Path.Combine(Application.persistentDataPath, "playerprefs.txt"); } }
 
         static Dictionary<string, object> Values
         {

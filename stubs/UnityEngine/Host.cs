@@ -43,6 +43,14 @@ namespace UnityEngine
 
         public static void PressKey(KeyCode key) { keysDown.Add(key); }
 
+        // Runs a call into the scripts; what it throws is logged, as the engine does.
+        public static void Run(Action call)
+        {
+            try { call(); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+            catch (Exception e) { Debug.LogException(e); }
+        }
+
         public static void Frame(float seconds)
         {
             Time.Advance(seconds);
@@ -75,7 +83,8 @@ namespace UnityEngine
                 object w = co.waitingOn;
                 if ((w is WaitForEndOfFrame) != endOfFrame) continue;
                 if (w is WaitForSeconds && Time.time < co.waitUntil) continue;
-                if (w is WWW www && !www.isDone) continue;
+                // Frames here take no time, so a request holds its frame until it is answered.
+                if (w is WWW www) www.Wait();
                 Step(co);
             }
         }

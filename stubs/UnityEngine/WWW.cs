@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine's WWW: a real HTTP GET, or a POST with body and headers, waited on by a coroutine.
+using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -31,7 +32,11 @@ namespace UnityEngine
                 return await response.Content.ReadAsStringAsync();
         }
 
-        public bool isDone { get { return request.IsCompleted; } }
+        internal void Wait()
+        {
+            try { request.Wait(10000); }
+            catch (AggregateException) { }
+        }
 
         public string text { get { return request.IsCompletedSuccessfully ? request.Result : ""; } }
     }
