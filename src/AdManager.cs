@@ -10,10 +10,10 @@ public class AdManager : MonoBehaviour
 {
     public static AdManager instance = null;
 
-    public string unityAdsGameId = "1234567";
+    const string unityAdsGameId = "1234567";
+    const string admobInterstitialId = "admob-interstitial";
+    const string admobRewardVideoId = "admob-reward-video";
     public string rewardVideoZoneId = "rewardedVideo";
-    public string admobInterstitialId = "admob-interstitial";
-    public string admobRewardVideoId = "admob-reward-video";
 
     public event Action<bool> ChangeAdvertise;
 

@@ -11,7 +11,7 @@ public class RTShareManager : MonoBehaviour
     public static RTShareManager instance = null;
 
     public RawImage rawImage;
-    public string shareText = "Look at my weapon!";
+    const string shareText = "Look at my weapon!";
     string capturePath;
 
     void Awake()

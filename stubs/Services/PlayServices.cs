@@ -3,8 +3,8 @@ namespace GooglePlayGames.BasicApi
 {
     public class PlayGamesClientConfiguration { }
     public class PlayerStats { }
-    public enum Gravity { Top, Bottom }
-    public enum CommonStatusCodes { Success }
+    public enum Gravity { }
+    public enum CommonStatusCodes { }
 }
 
 namespace GooglePlayGames.Native.PInvoke

@@ -14,6 +14,7 @@ namespace UnityEngine
         internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
         static bool loading;
+        static int frameCount;
 
         public static bool quitRequested { get; internal set; }
         public static List<string> guiLabels { get; } = new List<string>();
@@ -53,6 +54,7 @@ namespace UnityEngine
 
         public static void Frame(float seconds)
         {
+            frameCount++;
             Time.Advance(seconds);
             var all = live.OfType<MonoBehaviour>().ToList();
             foreach (var b in all.Where(Running).Where(b => !b.started).ToList())
@@ -83,6 +85,7 @@ namespace UnityEngine
                 object w = co.waitingOn;
                 if ((w is WaitForEndOfFrame) != endOfFrame) continue;
                 if (w is WaitForSeconds && Time.time < co.waitUntil) continue;
+                if (frameCount < co.resumeFrame) continue;
                 // Frames here take no time, so a request holds its frame until it is answered.
                 if (w is WWW www) www.Wait();
                 Step(co);
@@ -108,6 +111,7 @@ namespace UnityEngine
                 object y = top.Current;
                 if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
                 co.waitingOn = y;
+                co.resumeFrame = frameCount + 1;
                 if (y is WaitForSeconds ws) co.waitUntil = Time.time + ws.seconds;
                 return;
             }

@@ -125,7 +125,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
         public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
         internal Component Copy() { return (Component)MemberwiseClone(); }
     }
@@ -146,6 +145,7 @@ namespace UnityEngine
         internal MonoBehaviour owner;
         internal object waitingOn;
         internal float waitUntil;
+        internal int resumeFrame;
         internal bool done;
         internal string methodName;
     }
@@ -202,7 +202,7 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Vector3 localScale = new Vector3(1f, 1f, 1f);
 
-        public Transform parent { get { return _parent; } set { SetParent(value); } }
+        public Transform parent { get { return _parent; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
@@ -223,16 +223,9 @@ namespace UnityEngine
             Host.Refresh(gameObject);
         }
 
-        // A name, or a path of names split by '/'.
-        public Transform Find(string path)
+        public Transform Find(string childName)
         {
-            Transform t = this;
-            foreach (string part in path.Split('/'))
-            {
-                t = t.children.FirstOrDefault(c => c.name == part);
-                if (t is null) return null;
-            }
-            return t;
+            return children.FirstOrDefault(c => c.name == childName);
         }
     }
 
