@@ -183,13 +183,9 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public static Camera main { get { return Host.live.OfType<Camera>().FirstOrDefault(c => c.tag == "MainCamera"); } }
-        public Ray ScreenPointToRay(Vector3 position) { return new Ray(position, new Vector3(0f, 0f, 1f)); }
+        public Ray ScreenPointToRay(Vector3 position) { return new Ray(); }
     }
-    public struct Ray
-    {
-        public Vector3 origin, direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
-    }
+    public struct Ray { }
     public struct RaycastHit
     {
         public Transform transform;

@@ -28,10 +28,10 @@ namespace UnityEngine
         public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
+    // No rotation is kept.
     public struct Quaternion
     {
-        public float x, y, z, w;
-        public static Quaternion identity { get { return new Quaternion { w = 1f }; } }
+        public static Quaternion identity { get { return new Quaternion(); } }
     }
 
     public struct Color
