@@ -263,6 +263,7 @@ public static class Scene
         Add<FPSScript>(debug);
         var rt = Add<RTDebug>(debug);
         rt.runInBackground = true;
+        rt.isViewTextureSizeLog = true;
         Btn("btnDataAllReset", debug.transform, rt.btnDataAllReset);
         Btn("btnRateRequest", debug.transform, rt.btnRateRequest);
         Btn("btnSceneChangeBtn", debug.transform, rt.btnSceneChangeBtn);

@@ -53,6 +53,7 @@ public class GameManager : MonoBehaviour
         glad.initWeapon();
         DrawLocalize();
         InitTitle();
+        UiManager.instance.updateCoinText();
         UiManager.instance.showTitleMenu();
         StartCoroutine(UiManager.instance.fadeInAndInitTitleCoroutine());
     }

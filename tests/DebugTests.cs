@@ -67,6 +67,18 @@ public class DebugTests : SceneTest
     }
 
     [Fact]
+    public void TextureReportSkipsEditorTextures()
+    {
+        Scene.Build();
+        var texture = new Texture2D(32, 32);
+        new Texture2D(8, 8) { name = "d_icon" };
+        Run("wait 0.02");
+        string report = logs.Single(l => l.StartsWith("Texture2D Inspect: "));
+        Assert.Contains("Size#2 : Texture2D / Instance ID: " + texture.GetInstanceID() + " / Mem : 4096B / Total : 4KB", report);
+        Assert.DoesNotContain("d_icon", report);
+    }
+
+    [Fact]
     public void CaptureWritesAPngAndSharesIt()
     {
         Start();

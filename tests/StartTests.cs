@@ -28,7 +28,8 @@ public class StartTests : SceneTest
         PlayerPrefs.SetString("music", "0");
         PlayerPrefs.SetString("sound", "1");
         PlayerPrefs.SetInt("language", (int)SystemLanguage.Korean);
-        Start();
+        Start(coins: 250);
+        Assert.Equal("250", Get<Text>("coinText").text);
         Assert.Equal("1.0.2", PlayerPrefs.GetString("version"));
         Assert.False(Setting.isMusic);
         Assert.Equal("title_kor", Get<Image>("titleImage").sprite.name);

@@ -214,6 +214,6 @@ namespace UnityEngine.SceneManagement
     {
         internal static string active = "Main";
         public static Scene GetActiveScene() { return new Scene { name = active }; }
-        public static void LoadScene(string sceneName) { active = sceneName; }
+        public static void LoadScene(string sceneName) { active = sceneName; Debug.Log("Scene loaded: " + sceneName); }
     }
 }
