@@ -80,6 +80,8 @@ public class LootWeapon : MonoBehaviour
         {
             return;
         }
+        // With every eligible weapon owned there is nothing to loot, and no coins are taken.
+        if (randomWeaponOpen() == null) return;
         // The UI stack stays locked until lootAnimationFinish shows the matching weapon.
         UiManager.instance.uiStackLock = true;
         SoundManager.instance.PlayClick();
@@ -173,10 +175,11 @@ public class LootWeapon : MonoBehaviour
                 falseItem.Add(GameManager.instance.glad.WeaponList[i].name);
             }//if end
         }//for end
-        // When every eligible weapon is owned the list is empty, and indexing it below throws.
+        // When every eligible weapon is owned the list is empty, and there is no weapon to give.
         if(falseItem.Count == 0)
         {
             Debug.LogError("lol");
+            return null;
         }
         // The integer Random.Range excludes its max, so each index from 0 to Count-1 is equally
         // likely.

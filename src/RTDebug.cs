@@ -217,7 +217,7 @@ public class RTDebug : MonoBehaviour
             var ipEndPoint = new IPEndPoint(addresses[0], 123);
             //AddressFamily.InterNetwork = IPv4 for UDP
             //SocketType.Dgram and ProtocolType.Udp for a UDP connection to work
-            var socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+            using var socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
 
             // Connect on UDP only fixes the peer; nothing is sent yet.
             socket.Connect(ipEndPoint);
@@ -225,7 +225,8 @@ public class RTDebug : MonoBehaviour
             //Stops code hang if NTP is blocked
             socket.ReceiveTimeout = 4000;
 
-            // A receive timeout throws SocketException, which the catch turns into local time.
+            // A receive timeout throws SocketException, which the catch turns into local time; the
+            // socket is disposed on the way out.
             socket.Send(ntpData);
             socket.Receive(ntpData);
             socket.Close();
@@ -259,7 +260,7 @@ public class RTDebug : MonoBehaviour
     public static double LocalTime()
     {
         // Fallback built from the device clock instead of the server.
-        return DateTime.Now.Subtract(new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
+        return DateTime.UtcNow.Subtract(new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
     }
 
     public void btnCustomEventTest()

@@ -132,21 +132,21 @@ public class UiManager : MonoBehaviour
         SoundManager.instance.PlayClick();
         uiStack.Push(exitqa);
         exitqa.SetActive(true);
-        // The quit prompt cancels itself after 3 seconds if unanswered.
-        StartCoroutine(cancelExitQaCoroutine());
+        // The quit prompt cancels itself after 3 seconds if unanswered. Started by name so that
+        // StopCoroutine can find it.
+        StartCoroutine("cancelExitQaCoroutine");
     }
     public void btnCancelExitQa() {
         SoundManager.instance.PlayClick();
         StopCoroutine("cancelExitQaCoroutine");
-        // Pops the top entry, which is expected to be the exit prompt.
-        uiStack.Pop();
+        // Pops the exit prompt's entry, unless a return to the title has cleared the stack under it.
+        if (uiStack.Count > 0 && uiStack.Peek().Equals(exitqa)) uiStack.Pop();
         hideExitQa();
     }
     void hideExitQa() {
         exitqa.SetActive(false);
-        // StopAllCoroutines also ends any fade or pause-closing coroutine running on this
-        // component.
-        StopAllCoroutines();
+        // Only the timer stops; a fade or pause-closing coroutine on this component goes on.
+        StopCoroutine("cancelExitQaCoroutine");
     }
 
     public void btnYesExit() {

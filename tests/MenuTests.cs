@@ -106,6 +106,22 @@ public class MenuTests : SceneTest
         Run("wait 3.1");
         Assert.False(Active("exitqa"));
         Assert.Empty(UiManager.instance.uiStack);
+        // Closed by back, the prompt's timer stops with it and does not close the next prompt.
+        Run("key Escape", "key Escape", "wait 2", "key Escape", "wait 1.5");
+        Assert.True(Active("exitqa"));
+        Run("wait 1.6");
+
+        // Opened while the end menu fades back to the title, then cancelled or timed out.
+        string[] backToTitleAndPrompt = { "click gameStart", "wait 0.6", "call GameManager gameOver", "key Escape", "key Escape", "key Escape" };
+        Run(backToTitleAndPrompt);
+        Run("key Escape", "wait 2.5");
+        Assert.True(Active("startmenu"));
+        Assert.False(Active("fadeScreen"));
+        Run(backToTitleAndPrompt);
+        Run("wait 3.1");
+        Assert.False(Active("exitqa"));
+        Assert.Equal(SystemStat.Title, GameManager.instance.systemStat);
+
         Run("key Escape");
         Assert.False(game.Execute("click btnYesExit"));
         Assert.True(Host.quitRequested);

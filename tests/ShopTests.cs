@@ -102,12 +102,15 @@ public class ShopTests : SceneTest
     }
 
     [Fact]
-    public void LootBoxWithEveryWeaponOwnedLogsTheError()
+    public void LootBoxWithEveryWeaponOwnedTakesNoCoins()
     {
         PlayerPrefs.SetString("weapons", string.Join("|", Scene.WeaponNames));
         Start(coins: 100);
         Run("click btnShowLootWeapon", "click btnBuyWeapon");
         Assert.Contains("lol", logs);
-        Assert.Contains(logs, l => l.StartsWith("ArgumentOutOfRangeException"));
+        Assert.DoesNotContain(logs, l => l.Contains("Exception"));
+        Assert.Equal(100, Coins);
+        Assert.False(UiManager.instance.uiStackLock);
+        Assert.True(Active("before"));
     }
 }

@@ -164,11 +164,17 @@ namespace UnityEngine
                 return null;
             }
             var co = new Coroutine { owner = this };
-            string typeName = routine.GetType().Name;
-            co.methodName = typeName.StartsWith("<") ? typeName.Substring(1, typeName.IndexOf('>') - 1) : typeName;
             co.stack.Push(routine);
             coroutines.Add(co);
             Host.Step(co);
+            return co;
+        }
+        // Only a coroutine started by name can be stopped by name.
+        public Coroutine StartCoroutine(string methodName)
+        {
+            var m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            Coroutine co = StartCoroutine((IEnumerator)m.Invoke(this, null));
+            if (co != null) co.methodName = methodName;
             return co;
         }
         public void StopCoroutine(Coroutine routine)
