@@ -77,7 +77,7 @@ public class OrbGauge : MonoBehaviour
         // 0.2.
         expVolumeReverse = (double)1 / expVolume;
         // This is the exp earned inside the current level, counted from its minimum.
-        cuttedExp = (int)(DataManager.instance.cData.exp - TorraRen.Level.minExp(currentLevel));
+        cuttedExp = DataManager.instance.cData.exp - TorraRen.Level.minExp(currentLevel);
     }
 
     private void drawGauge()

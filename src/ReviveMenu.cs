@@ -25,7 +25,7 @@ public class ReviveMenu : MonoBehaviour
 
     void Awake() {
         effectCoroutine = null;
-        adOptions.resultCallback = new System.Action<ShowResult>(HandleShowResult);
+        adOptions.resultCallback = HandleShowResult;
     }
 
     public void startReviveGauge() {

@@ -72,7 +72,7 @@ public class ScrollController : MonoBehaviour {
 		for (int i = 0; i < glad.WeaponList.Length; i++) {
 			GameObject instance =
 			         Instantiate (glad.WeaponList [i],
-			             new Vector3 (80f + i * weaponMargin, calcDefaultY, -0.5f), Quaternion.identity) as GameObject;
+			             new Vector3 (80f + i * weaponMargin, calcDefaultY, -0.5f), Quaternion.identity);
 			instance.transform.localScale = new Vector2 (70f, 70f);
 			instance.transform.SetParent (transform, false);
 			var particles = instance.GetComponentsInChildren<ParticleSystem> ();

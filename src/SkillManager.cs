@@ -303,7 +303,7 @@ public class SkillManager : MonoBehaviour
         {
             // Gauge fill is remaining over max; 15 of 30 gives 0.5. At zero or below the guard
             // ends instead.
-            guardGauge.fillAmount = (float)guardCounter / (float)guardCounterMax;
+            guardGauge.fillAmount = (float)guardCounter / guardCounterMax;
         }
     }
 
@@ -325,7 +325,7 @@ public class SkillManager : MonoBehaviour
             if (!lockAddHp)
             {
                 //hp 증가
-                float bonus = (float)_level / 10f;
+                float bonus = _level / 10f;
                 // Each call adds floor(level / 10); level 35 adds 3 every time it unlocks.
                 healCounter += (int)Mathf.Floor(bonus);
             }
