@@ -124,12 +124,11 @@ public class LootWeapon : MonoBehaviour
         {
             if (selectWeaponName.Equals(item.name))
             {
-                GameObject tmpObj = item;
-                SpriteRenderer sr = tmpObj.GetComponent<SpriteRenderer>();
+                SpriteRenderer sr = item.GetComponent<SpriteRenderer>();
                 // A weapon without a SpriteRenderer on its root must have one on its first child.
                 if(sr == null)
                 {
-                    sr = tmpObj.transform.GetChild(0).GetComponent<SpriteRenderer>();
+                    sr = item.transform.GetChild(0).GetComponent<SpriteRenderer>();
                 }
 
                 weaponImage.sprite = sr.sprite;

@@ -132,8 +132,7 @@ public class RTDebug : MonoBehaviour
         // mask applies to the whole sum; overflow wraps in unchecked int arithmetic.
         m_z = 36969 * (m_z & 65535) + (m_z >> 16) & mask;
         m_w = 18000 * (m_w & 65535) + (m_w >> 16) & mask;
-        double result = ((m_z << 16) + m_w & mask) / 4294967296d + 0.5;
-        return result;
+        return ((m_z << 16) + m_w & mask) / 4294967296d + 0.5;
     }
 
 

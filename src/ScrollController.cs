@@ -224,8 +224,7 @@ public class ScrollController : MonoBehaviour {
 		// Stays null until a weapon at index 2 or higher is selected, and then keeps the last such
 		// name.
 		if (selectWeaponName != null) {
-			string price = Localize.instance.strProductPrice (selectWeaponName);
-			weaponPrice.text = price;
+			weaponPrice.text = Localize.instance.strProductPrice (selectWeaponName);
 		}
 	}
 

@@ -90,9 +90,7 @@ public class SpecialWeapon : MonoBehaviour
             // copies spawn at a fixed position; the others keep their prefab position.
             for (int i = 0; i < 10; i++)
             {
-                var efx = cleaverParticle;
-
-                var go = Instantiate(efx, new Vector3(0f, 0.2f, 0f), Quaternion.identity);
+                var go = Instantiate(cleaverParticle, new Vector3(0f, 0.2f, 0f), Quaternion.identity);
                 go.transform.SetParent(SpecialWeaponEffectHolder);
 
                 ptrArray.Add(go.GetComponent<ParticleSystem>());
@@ -102,9 +100,7 @@ public class SpecialWeapon : MonoBehaviour
         {
             for (int i = 0; i < 10; i++)
             {
-                var efx = goldChunkParticle;
-
-                var go = Instantiate(efx);
+                var go = Instantiate(goldChunkParticle);
                 go.transform.SetParent(SpecialWeaponEffectHolder);
 
                 ptrArray.Add(go.GetComponent<ParticleSystem>());
@@ -114,9 +110,7 @@ public class SpecialWeapon : MonoBehaviour
         {
             for (int i = 0; i < 10; i++)
             {
-                var efx = cornParticle;
-
-                var go = Instantiate(efx);
+                var go = Instantiate(cornParticle);
                 go.transform.SetParent(SpecialWeaponEffectHolder);
 
                 ptrArray.Add(go.GetComponent<ParticleSystem>());
@@ -126,9 +120,7 @@ public class SpecialWeapon : MonoBehaviour
         {
             for (int i = 0; i < 10; i++)
             {
-                var efx = deadlySealParticle;
-
-                var go = Instantiate(efx);
+                var go = Instantiate(deadlySealParticle);
                 go.transform.SetParent(SpecialWeaponEffectHolder);
 
                 ptrArray.Add(go.GetComponent<ParticleSystem>());
@@ -138,9 +130,7 @@ public class SpecialWeapon : MonoBehaviour
         {
             for (int i = 0; i < 10; i++)
             {
-                var efx = jalapenoParticle;
-
-                var go = Instantiate(efx);
+                var go = Instantiate(jalapenoParticle);
                 go.transform.SetParent(SpecialWeaponEffectHolder);
 
                 ptrArray.Add(go.GetComponent<ParticleSystem>());
@@ -150,9 +140,7 @@ public class SpecialWeapon : MonoBehaviour
         {
             for (int i = 0; i < 10; i++)
             {
-                var efx = watermelonParticle;
-
-                var go = Instantiate(efx);
+                var go = Instantiate(watermelonParticle);
                 go.transform.SetParent(SpecialWeaponEffectHolder);
 
                 ptrArray.Add(go.GetComponent<ParticleSystem>());

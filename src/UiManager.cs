@@ -98,8 +98,7 @@ public class UiManager : MonoBehaviour
                     if (goDetailCase.activeSelf) {
                         hideLootWeapon();
                     } else {
-                        var lootWeaponTmp = lootWeapon.GetComponent<LootWeapon>();
-                        lootWeaponTmp.closeAndGoTitle();
+                        lootWeapon.GetComponent<LootWeapon>().closeAndGoTitle();
                     }
                 } else if (closeTargetTmp.Equals(setting)) {
                     Setting settingComp = setting.GetComponent<Setting>();
@@ -577,13 +576,11 @@ public class UiManager : MonoBehaviour
         uiStack.Push(lootWeapon);
         lootWeapon.SetActive(true);
 
-        LootWeapon lw = lootWeapon.GetComponent<LootWeapon>();
-        lw.showLootWeapon();
+        lootWeapon.GetComponent<LootWeapon>().showLootWeapon();
     }
 
     public void hideLootWeapon() {
-        LootWeapon lootWeaponTmp = lootWeapon.GetComponent<LootWeapon>();
-        lootWeaponTmp.reset();
+        lootWeapon.GetComponent<LootWeapon>().reset();
         lootWeapon.gameObject.SetActive(false);
     }
 
@@ -592,8 +589,7 @@ public class UiManager : MonoBehaviour
         uiStack.Push(lootWeapon);
         lootWeapon.SetActive(true);
 
-        LootWeapon lw = lootWeapon.GetComponent<LootWeapon>();
-        lw.showLootWeaponEffect(weaponName);
+        lootWeapon.GetComponent<LootWeapon>().showLootWeaponEffect(weaponName);
     }
 
     public void showAdReward(int coin) {
