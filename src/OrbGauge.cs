@@ -12,7 +12,7 @@ public class OrbGauge : MonoBehaviour
     public AudioClip levelUpSound;
 
     private RectTransform waveTransform;
-    private StringBuilder bsText;
+    private StringBuilder gaugeTextBuilder;
     private float _gaugeValue;
     private float gaugeValue
     {
@@ -25,14 +25,14 @@ public class OrbGauge : MonoBehaviour
             gauge.fillAmount = _gaugeValue;
             waveTransform.anchoredPosition = new Vector2(0, _gaugeValue * 44);
 
-            float tmpText = _gaugeValue * 100;
+            float percent = _gaugeValue * 100;
             // Ceil rounds any partial percent up: 0.001 shows 1% and 0.994 shows 100%.
-            tmpText = Mathf.Ceil(tmpText);
-            bsText.Length = 0;
-            bsText.Append(tmpText.ToString());
-            bsText.Append("%");
+            percent = Mathf.Ceil(percent);
+            gaugeTextBuilder.Length = 0;
+            gaugeTextBuilder.Append(percent.ToString());
+            gaugeTextBuilder.Append("%");
 
-            gaugeText.text = bsText.ToString();
+            gaugeText.text = gaugeTextBuilder.ToString();
         }
     }
 
@@ -44,7 +44,7 @@ public class OrbGauge : MonoBehaviour
     private void Awake()
     {
         waveTransform = wave.GetComponent<RectTransform>();
-        bsText = new StringBuilder(2);
+        gaugeTextBuilder = new StringBuilder(2);
     }
 
     public void OnEnable()

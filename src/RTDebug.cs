@@ -147,14 +147,14 @@ public class RTDebug : MonoBehaviour
         for (int i = 0; i < originList.Count - 1; i++)
         {
             int j;
-            int smallestIndex = i;
+            int largestIndex = i;
             for (j = i + 1; j < originList.Count; j++)
             {
-                if (originList[accessList[j]] > originList[accessList[smallestIndex]])
-                    smallestIndex = j;
+                if (originList[accessList[j]] > originList[accessList[largestIndex]])
+                    largestIndex = j;
             }
-            int temp = accessList[smallestIndex];
-            accessList[smallestIndex] = accessList[i];
+            int temp = accessList[largestIndex];
+            accessList[largestIndex] = accessList[i];
             accessList[i] = temp;
         }
     }
@@ -315,32 +315,32 @@ public class RTDebug : MonoBehaviour
 			
 		// Includes loaded textures that are not in any scene.
 		UnityEngine.Object[] objects = Resources.FindObjectsOfTypeAll(typeof(UnityEngine.Texture));
-		System.Text.StringBuilder RayCollector = new System.Text.StringBuilder(string.Empty);
+		System.Text.StringBuilder textureReport = new System.Text.StringBuilder(string.Empty);
 		long Total = 0;
 		// Walks backward, so entry #1 is the last array element.
 		for(int i = objects.Length - 1;i >= 0;i--){		
 			// Skipped textures add nothing to Total, but the numbering still counts them.
 			if(!objects[i].name.StartsWith("d_")){//Editor 전용 리소스는 리소스 체크 하지 않음.
 				Total += UnityEngine.Profiling.Profiler.GetRuntimeMemorySizeLong(objects[i]);
-				RayCollector.Append(typeof(UnityEngine.Texture).ToString());
-				RayCollector.Append(" Size#");
-				RayCollector.Append(objects.Length - i);
-				RayCollector.Append(" : ");
-				RayCollector.Append(objects[i].name);
-				RayCollector.Append(" / Instance ID: ");
-				RayCollector.Append(objects[i].GetInstanceID());
-				RayCollector.Append(" / Mem : ");
-				RayCollector.Append(
+				textureReport.Append(typeof(UnityEngine.Texture).ToString());
+				textureReport.Append(" Size#");
+				textureReport.Append(objects.Length - i);
+				textureReport.Append(" : ");
+				textureReport.Append(objects[i].name);
+				textureReport.Append(" / Instance ID: ");
+				textureReport.Append(objects[i].GetInstanceID());
+				textureReport.Append(" / Mem : ");
+				textureReport.Append(
 					UnityEngine.Profiling.Profiler.GetRuntimeMemorySizeLong(objects[i]).ToString()
 				);
-				RayCollector.Append("B / Total : ");
+				textureReport.Append("B / Total : ");
 				// Total is a running byte sum shown in whole KB, e.g. 1,572,864 B shows 1536KB.
-				RayCollector.Append(Total / 1024);
-				RayCollector.Append("KB ");
+				textureReport.Append(Total / 1024);
+				textureReport.Append("KB ");
 				
-				RayCollector.Append("\n" );
+				textureReport.Append("\n" );
 			}
 		}
-		Debug.Log("Texture2D Inspect: "+ RayCollector.ToString());
+		Debug.Log("Texture2D Inspect: "+ textureReport.ToString());
 	}
 }

@@ -38,13 +38,13 @@ public class SpecialWeapon : MonoBehaviour
         "Watermelon",
     };
 
-    System.Collections.ArrayList ptrArray;
+    System.Collections.ArrayList effectPool;
     int particleEffectIndex;
 
     private void Awake() {
         isSpecialWeaponEffect = false;
         SpecialWeaponEffectHolder = GameObject.Find("SpecialWeaponEffect").transform;
-        ptrArray = new ArrayList(10);
+        effectPool = new ArrayList(10);
         particleEffectIndex = 0;
     }
 
@@ -61,7 +61,7 @@ public class SpecialWeapon : MonoBehaviour
 
         isSpecialWeaponEffect = false;
 
-        ptrArray.Clear();
+        effectPool.Clear();
         particleEffectIndex = 0;
 
         // Drops the last 7 characters, the "(Clone)" suffix Unity adds to instantiated objects, so
@@ -93,7 +93,7 @@ public class SpecialWeapon : MonoBehaviour
                 var go = Instantiate(cleaverParticle, new Vector3(0f, 0.2f, 0f), Quaternion.identity);
                 go.transform.SetParent(SpecialWeaponEffectHolder);
 
-                ptrArray.Add(go.GetComponent<ParticleSystem>());
+                effectPool.Add(go.GetComponent<ParticleSystem>());
             }
         }
         else if (givenWeapon.Equals("Gold chunk"))
@@ -103,7 +103,7 @@ public class SpecialWeapon : MonoBehaviour
                 var go = Instantiate(goldChunkParticle);
                 go.transform.SetParent(SpecialWeaponEffectHolder);
 
-                ptrArray.Add(go.GetComponent<ParticleSystem>());
+                effectPool.Add(go.GetComponent<ParticleSystem>());
             }
         }
         else if (givenWeapon.Equals("Corn"))
@@ -113,7 +113,7 @@ public class SpecialWeapon : MonoBehaviour
                 var go = Instantiate(cornParticle);
                 go.transform.SetParent(SpecialWeaponEffectHolder);
 
-                ptrArray.Add(go.GetComponent<ParticleSystem>());
+                effectPool.Add(go.GetComponent<ParticleSystem>());
             }
         }
         else if (givenWeapon.Equals("Deadly seal"))
@@ -123,7 +123,7 @@ public class SpecialWeapon : MonoBehaviour
                 var go = Instantiate(deadlySealParticle);
                 go.transform.SetParent(SpecialWeaponEffectHolder);
 
-                ptrArray.Add(go.GetComponent<ParticleSystem>());
+                effectPool.Add(go.GetComponent<ParticleSystem>());
             }
         }
         else if (givenWeapon.Equals("Jalapeno"))
@@ -133,7 +133,7 @@ public class SpecialWeapon : MonoBehaviour
                 var go = Instantiate(jalapenoParticle);
                 go.transform.SetParent(SpecialWeaponEffectHolder);
 
-                ptrArray.Add(go.GetComponent<ParticleSystem>());
+                effectPool.Add(go.GetComponent<ParticleSystem>());
             }
         }
         else if (givenWeapon.Equals("Watermelon"))
@@ -143,7 +143,7 @@ public class SpecialWeapon : MonoBehaviour
                 var go = Instantiate(watermelonParticle);
                 go.transform.SetParent(SpecialWeaponEffectHolder);
 
-                ptrArray.Add(go.GetComponent<ParticleSystem>());
+                effectPool.Add(go.GetComponent<ParticleSystem>());
             }
         }
     }
@@ -151,15 +151,15 @@ public class SpecialWeapon : MonoBehaviour
     public void specialWeaponEffect() {
 
         // Does nothing when the weapon matched no entry or when its pool is empty.
-        if (isSpecialWeaponEffect && ptrArray.Count > 0)
+        if (isSpecialWeaponEffect && effectPool.Count > 0)
         {
-            ParticleSystem effect = ptrArray[particleEffectIndex] as ParticleSystem;
+            ParticleSystem effect = effectPool[particleEffectIndex] as ParticleSystem;
 
             effect.Play();
 
             // Walks the pool in order: after index 9 of ten it returns to 0, restarting the oldest
             // effect.
-            particleEffectIndex = (particleEffectIndex + 1) % ptrArray.Count;
+            particleEffectIndex = (particleEffectIndex + 1) % effectPool.Count;
         }
     }
 }

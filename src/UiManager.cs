@@ -94,8 +94,8 @@ public class UiManager : MonoBehaviour
                 } else if (closeTargetTmp.Equals(lootWeapon)) {
                     // With the "before" view showing, back only closes the panel. Otherwise it
                     // leaves through closeAndGoTitle.
-                    var goDetailCase = lootWeapon.transform.Find("before").gameObject;
-                    if (goDetailCase.activeSelf) {
+                    var beforeView = lootWeapon.transform.Find("before").gameObject;
+                    if (beforeView.activeSelf) {
                         hideLootWeapon();
                     } else {
                         lootWeapon.GetComponent<LootWeapon>().closeAndGoTitle();
